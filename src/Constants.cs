@@ -55,7 +55,7 @@ public static class Constants {
         new WaveForm { ts_start = 9.42f, ts_end = 9.8f, wt = WaveType.Small },
 
         new WaveForm { ts_start = 9.9f, ts_end = 10.14f, wt = WaveType.Large },
-        new WaveForm { ts_start = 9.19f, ts_end = 10.37f, wt = WaveType.Medium },
+        new WaveForm { ts_start = 10.14f, ts_end = 10.37f, wt = WaveType.Medium },
         new WaveForm { ts_start = 10.37f, ts_end = 10.61f, wt = WaveType.Small },
         new WaveForm { ts_start = 10.61f, ts_end = 10.86f, wt = WaveType.Medium },
         new WaveForm { ts_start = 10.86f, ts_end = 11.09f, wt = WaveType.Large },
