@@ -14,7 +14,7 @@ public static class Program {
 
     /// <summary>
     /// Plays the game from the scene given, one event a line (`seconds down|up A|S|D` or
-    /// `seconds click StartGame|QuitGame`), until it quits or the last line's time.
+    /// `seconds click StartGame|QuitGame`), until it quits or through the frame of the last line's time.
     /// </summary>
     public static void Run(IEnumerable<string> lines, int scene) {
         var buildSettings = new List<(string, Action)> { ("Title", Title), ("Level1", Level), ("Level2", Level), ("SinTest", SinTest) };
@@ -27,6 +27,7 @@ public static class Program {
             else if (words[1] == "up") Engine.Release(Enum.Parse<KeyCode>(words[2]));
             else if (words[1] == "click") Click(words[2]);
         }
+        if (!Engine.quit) Engine.Step();
     }
 
     /// <summary>
