@@ -25,7 +25,7 @@ public static class Constants {
     /// Level 1 chart, read when the active scene has build index 1. Entries must stay in time
     /// order; the first ts_start also sets the wave speed in Spawner.
     /// </summary>
-    public static List<WaveForm> stuff = new List<WaveForm> {
+    public static List<WaveForm> level1Chart = new List<WaveForm> {
         new WaveForm { ts_start =  2.05f, ts_end =  2.8f, wt = WaveType.Large },
         new WaveForm { ts_start =  2.8f, ts_end =  3.55f, wt = WaveType.Medium },
         new WaveForm { ts_start =  3.55f, ts_end =  5.05f, wt = WaveType.Small },
@@ -46,7 +46,7 @@ public static class Constants {
     /// Level 2 chart, used for any build index other than 1. Its first ts_start, minus the
     /// spawner's 6 second offset, sets wave speed: 7.74 - 6 = 1.74.
     /// </summary>
-    public static List<WaveForm> stuff2 = new List<WaveForm> {
+    public static List<WaveForm> level2Chart = new List<WaveForm> {
         new WaveForm { ts_start = 7.74f, ts_end = 8.22f, wt = WaveType.Large },
         new WaveForm { ts_start = 8.22f, ts_end = 8.46f, wt = WaveType.Medium },
         new WaveForm { ts_start = 8.46f, ts_end = 8.71f, wt = WaveType.Small },

@@ -22,11 +22,11 @@ public class Spawner : MonoBehaviour {
         AudioClip blahBlah;
         if (lvl == 1) {
             blahBlah = Resources.Load<AudioClip>("Sound/lv1");
-            timestamps = Constants.stuff;
+            timestamps = Constants.level1Chart;
             delay = 0.5f;
         } else {
             blahBlah = Resources.Load<AudioClip>("Sound/lv2");
-            timestamps = Constants.stuff2;
+            timestamps = Constants.level2Chart;
             offset = 6f;
             delay = 6f;
         }
