@@ -21,7 +21,7 @@ public class Shield : MonoBehaviour {
     /// <summary>
     /// Null means no shield is up, so IsShielded fails against every wave type.
     /// </summary>
-    private Constants.WaveType? shieldingAgaisnt = null;
+    private Constants.WaveType? shieldingAgainst = null;
 
     void Start() {
         renderer = GetComponent<Renderer>();
@@ -38,7 +38,7 @@ public class Shield : MonoBehaviour {
     }
 
     void ResetShield() {
-        shieldingAgaisnt = null;
+        shieldingAgainst = null;
         // Color channels above 1 clamp to white when rendered, so this shows an unlit shield.
         renderer.material.color = new Color(255, 255, 255);
     }
@@ -48,7 +48,7 @@ public class Shield : MonoBehaviour {
             currentClip = shieldLow;
             PlayShieldSwap();
             renderer.material.color = Constants.ToColor(Constants.WaveType.Small);
-            shieldingAgaisnt = Constants.WaveType.Small;
+            shieldingAgainst = Constants.WaveType.Small;
             ani.Play("ShieldLowOut");
             pastCode = KeyCode.A;
         }
@@ -57,7 +57,7 @@ public class Shield : MonoBehaviour {
             currentClip = shieldMid;
             PlayShieldSwap();
             renderer.material.color = Constants.ToColor(Constants.WaveType.Medium);
-            shieldingAgaisnt = Constants.WaveType.Medium;
+            shieldingAgainst = Constants.WaveType.Medium;
             ani.Play("ShieldMidOut");
             pastCode = KeyCode.S;
         }
@@ -66,7 +66,7 @@ public class Shield : MonoBehaviour {
             currentClip = shieldHigh;
             PlayShieldSwap();
             renderer.material.color = Constants.ToColor(Constants.WaveType.Large);
-            shieldingAgaisnt = Constants.WaveType.Large;
+            shieldingAgainst = Constants.WaveType.Large;
             ani.Play("ShieldHighOut");
             pastCode = KeyCode.D;
         }
@@ -95,9 +95,9 @@ public class Shield : MonoBehaviour {
     /// sound each step.
     /// </summary>
     public bool IsShielded(Constants.WaveType wave) {
-        // Comparing to a nullable gives false when shieldingAgaisnt is null, so a lowered shield
+        // Comparing to a nullable gives false when shieldingAgainst is null, so a lowered shield
         // never blocks.
-        if (wave == shieldingAgaisnt) {
+        if (wave == shieldingAgainst) {
             asource.clip = currentClip;
             asource.Play();
             return true;
