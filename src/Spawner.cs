@@ -19,18 +19,16 @@ public class Spawner : MonoBehaviour {
     void Start() {
         int lvl = SceneManager.GetActiveScene().buildIndex;
         print("IHOPE THIS WORKS " + lvl);
-        AudioClip blahBlah;
         if (lvl == 1) {
-            blahBlah = Resources.Load<AudioClip>("Sound/lv1");
+            aud.clip = Resources.Load<AudioClip>("Sound/lv1");
             timestamps = Constants.level1Chart;
             delay = 0.5f;
         } else {
-            blahBlah = Resources.Load<AudioClip>("Sound/lv2");
+            aud.clip = Resources.Load<AudioClip>("Sound/lv2");
             timestamps = Constants.level2Chart;
             offset = 6f;
             delay = 6f;
         }
-        aud.clip = blahBlah;
         aud.Play();
         StartCoroutine(Level());
     }
