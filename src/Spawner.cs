@@ -37,13 +37,13 @@ public class Spawner : MonoBehaviour {
         if (delay > 0) yield return new WaitForSeconds(delay);
         float start_const = timestamps[0].ts_start - offset;
         // Distance 21 covered in start_const seconds, divided into per-step movement: with fixed
-        // step 0.02 and start_const 2.05, tf = 21 / 2.05 / 50 ≈ 0.205 units per step.
-        float tf = 21.0f / start_const / (1/Time.fixedDeltaTime);
+        // step 0.02 and start_const 2.05, stepDistance = 21 / 2.05 / 50 ≈ 0.205 units per step.
+        float stepDistance = 21.0f / start_const / (1/Time.fixedDeltaTime);
         for (int i = 0; i < timestamps.Count; i++) {
             Constants.WaveForm wv = timestamps[i];
             float diff = wv.ts_end - wv.ts_start;
             GameObject go = Instantiate(wave, gameObject.transform, true);
-            go.GetComponent<Wave>().SetWave(tf, wv.wt);
+            go.GetComponent<Wave>().SetWave(stepDistance, wv.wt);
             // Realtime waits keep spawn spacing on the music clock even if Time.timeScale changes.
             yield return new WaitForSecondsRealtime(diff);
         }

@@ -19,7 +19,8 @@ public class Wave : MonoBehaviour {
     }
 
     /// <summary>
-    /// Moving in FixedUpdate ties speed to the physics step, matching how Spawner computes tf.
+    /// Moving in FixedUpdate ties speed to the physics step, matching how Spawner
+    /// computes stepDistance.
     /// </summary>
     void FixedUpdate() {
         gameObject.transform.Translate(offset);
