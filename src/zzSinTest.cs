@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class zzSinTest : MonoBehaviour {
+    float height;
     float x;
-    float y;
     float t;
     public GameObject thing;
 
     void Start() {
-        StartCoroutine(Level());
+        StartCoroutine(FollowSine());
     }
 
     void Update() { }
@@ -19,12 +19,12 @@ public class zzSinTest : MonoBehaviour {
     /// Moves the object one unit right per real second for 20 seconds, its height following sin of
     /// that x.
     /// </summary>
-    IEnumerator Level() {
+    IEnumerator FollowSine() {
         for(int i = 0; i < 20; i++) {
             t++;
-            y++;
-            x = Mathf.Sin(y);
-            thing.transform.position = new Vector3(y, x);
+            x++;
+            height = Mathf.Sin(x);
+            thing.transform.position = new Vector3(x, height);
             yield return new WaitForSecondsRealtime(1);
         }
         
